@@ -1,0 +1,27 @@
+using UnityEngine;
+
+namespace GalvaNor.Android.Base
+{
+    /// <summary>
+    /// Base for wrappers that hold one Java object and forward calls to it by method name.
+    /// </summary>
+    public class ObjectBase
+    {
+        private AndroidJavaObject _Object;
+
+        public ObjectBase(string classPath, params object[] paramList)
+        {
+            this._Object = new AndroidJavaObject(classPath, paramList);
+        }
+
+        public ObjectBase(AndroidJavaObject obj)
+        {
+            this._Object = obj;
+        }
+
+        public AndroidJavaObject GetObject()
+        {
+            return this._Object;
+        }
+    }
+}
