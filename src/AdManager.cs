@@ -137,9 +137,7 @@ namespace GalvaNor
                                     if (p.type == adType)
                                     {
                                         p.showRatio = j;
-                                        // This log passes the ratio where it says the ad and the
-                                        // list index where it says the ratio.
-                                        MyDebug.Log("广告: " + j + " 的展示比例为: " + k);
+                                        MyDebug.Log("广告: " + p.name + " 的展示比例为: " + j);
                                         break;
                                     }
                                 }
@@ -249,7 +247,7 @@ namespace GalvaNor
         /// </summary>
         public void showRewardVideoAd(Action<bool> onResult)
         {
-            DialogCallbackDelegate onAlertOkak = (DialogResult result) =>
+            DialogCallbackDelegate onAlertOkak = (bool result) =>
             {
                 if (onResult != null)
                 {
@@ -270,19 +268,19 @@ namespace GalvaNor
 
             if (!PlatformManager.Instance.isNetworkConnected())
             {
-                SdkManager.Instance.showMessageDialog(SdkService.translateText("提示"), SdkService.translateText("没有网络链接，请检查当前网络连接!"), SdkService.translateText("确定"), onAlertOkak);
+                PlatformManager.Instance.showMessageDialog(SdkService.translateText("提示"), SdkService.translateText("没有网络链接，请检查当前网络连接!"), SdkService.translateText("确定"), onAlertOkak);
                 return;
             }
             // The configured-point check only applies while SdkService is enabled; otherwise the
             // platform readiness alone decides.
             if (SdkService.Instance.isServiceEnabled() && string.IsNullOrEmpty(getAdType(AdType.RewardVideo)))
             {
-                SdkManager.Instance.showMessageDialog(SdkService.translateText("提示"), SdkService.translateText("没有激励视频广告!"), SdkService.translateText("确定"), onAlertOkak);
+                PlatformManager.Instance.showMessageDialog(SdkService.translateText("提示"), SdkService.translateText("没有激励视频广告!"), SdkService.translateText("确定"), onAlertOkak);
                 return;
             }
             if (!PlatformManager.Instance.isRewardVideoAdReady())
             {
-                SdkManager.Instance.showMessageDialog(SdkService.translateText("提示"), SdkService.translateText("暂时没有可播放的广告，请稍后重试!"), SdkService.translateText("确定"), onAlertOkak);
+                PlatformManager.Instance.showMessageDialog(SdkService.translateText("提示"), SdkService.translateText("暂时没有可播放的广告，请稍后重试!"), SdkService.translateText("确定"), onAlertOkak);
                 return;
             }
             PlatformManager.Instance.showRewardVideoAd(call);
@@ -366,9 +364,9 @@ namespace GalvaNor
                 MyDebug.LogError("非配置广告点位:" + adName + "，无法展示！");
                 return false;
             }
-            // Next(0, 100) yields 0 to 99, so a ratio of 100 always passes and 0 passes about one
-            // time in a hundred.
-            return p.showRatio >= (new System.Random()).Next(0, 100);
+            // Next(0, 100) yields 0 to 99, so a ratio of 0 never passes, 100 always does, and each
+            // step between passes one time more in a hundred.
+            return p.showRatio > (new System.Random()).Next(0, 100);
         }
 
         public void showAd(string adName, AdCallbackDelegate callback, AdPosition position = AdPosition.None)
@@ -406,7 +404,7 @@ namespace GalvaNor
             }
             // Rewarded videos skip the ratio roll. When the roll fails no callback is invoked, so
             // callers waiting on a result never hear back.
-            if (p.type != AdType.RewardVideo && p.showRatio < (new System.Random()).Next(0, 100))
+            if (p.type != AdType.RewardVideo && p.showRatio <= (new System.Random()).Next(0, 100))
             {
                 MyDebug.Log("展示广告:" + adName + ",但是没有展示!");
                 return;

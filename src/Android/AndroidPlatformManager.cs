@@ -285,7 +285,7 @@ namespace GalvaNor.Android
             }
             catch (Exception exception)
             {
-                MyDebug.LogError("AndroidPlatformManager::enableSdkService exception: " + exception.ToString());
+                MyDebug.LogError("AndroidPlatformManager::setTutorialState exception: " + exception.ToString());
             }
         }
 
@@ -562,14 +562,13 @@ namespace GalvaNor.Android
             }
 
             /// <summary>
-            /// extra is ignored. If onResult fires again before Process runs, the stored result is
-            /// overwritten, and every queued Process sees the latest one.
+            /// extra is ignored.
             /// </summary>
             public void onResult(string eventName, int extra)
             {
-                this._result = AdUtils.AdResultFromString(eventName);
+                AdResultHandler handler = new AdResultHandler(this._callback) { _result = AdUtils.AdResultFromString(eventName) };
                 MyDebug.Log("AdResultHandler::onResult " + eventName);
-                SdkService.Instance.PushCallback(this);
+                SdkService.Instance.PushCallback(handler);
             }
 
             public void Process()
