@@ -23,9 +23,10 @@ namespace GalvaNor.Tests
         protected Phone()
         {
             UnityPlayer.currentActivity = phone;
+            SdkManager fresh = new SdkManager();
             foreach (FieldInfo field in typeof(SdkManager).GetFields())
             {
-                field.SetValue(sdk, field.GetValue(new SdkManager()));
+                field.SetValue(sdk, field.GetValue(fresh));
             }
             Application.systemLanguage = SystemLanguage.English;
             SdkService.Instance.Update();
