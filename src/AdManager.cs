@@ -129,8 +129,6 @@ namespace GalvaNor
                             {
                                 AdType adType = AdUtils.AdTypeFromInt((int)((long)o["type"]));
                                 int j = (int)((long)o["ratio"]);
-                                // The break means only the first point of each type gets the
-                                // strategy ratio; later points of that type keep the global rate.
                                 for (int k = 0; k < m_adPoints.Count; k++)
                                 {
                                     AdPoint p = m_adPoints[k];
@@ -138,7 +136,6 @@ namespace GalvaNor
                                     {
                                         p.showRatio = j;
                                         MyDebug.Log("广告: " + p.name + " 的展示比例为: " + j);
-                                        break;
                                     }
                                 }
                             }

@@ -33,6 +33,12 @@ namespace GalvaNor.Tests
             Assert.Equal("", parsed.optString("missing"));
             Assert.Null(parsed.getJson("missing"));
             Assert.Null(again.optJson(1));
+            Assert.Equal("forest", new Json((AndroidJavaObject)parsed.opt("player")).getString("name"));
+            Assert.Null(parsed.opt("missing"));
+            Assert.True(new Json((AndroidJavaObject)again.get(2)).getBoolean("best"));
+            Assert.Null(again.opt(9));
+            Assert.NotNull(again.remove(0));
+            Assert.Equal(5, again.length());
             Assert.Throws<JSONException>(() => again.getJson(9));
             Assert.Throws<JSONException>(() => parsed.getInt("player"));
             Assert.Throws<JSONException>(() => new Json("{\"broken\":"));
@@ -42,7 +48,7 @@ namespace GalvaNor.Tests
             tags.accumulate("tag", "b");
             Assert.Equal("[\"a\",\"b\"]", tags.getJsonArray("tag").GetObject().Call<string>("toString"));
             Assert.Equal(1, tags.getJsonArray("log").length());
-            Assert.NotNull(tags.remove("tag"));
+            Assert.Equal(2, new JsonArray((AndroidJavaObject)tags.remove("tag")).length());
             Assert.False(tags.has("tag"));
         }
 

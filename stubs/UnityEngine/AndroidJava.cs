@@ -63,13 +63,18 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Java objects come back wrapped; null, primitives and strings as they are.
+        /// As Unity's bridge: primitives and strings come back as they are, any other Java value
+        /// wrapped as an AndroidJavaObject, and other return types are refused.
         /// </summary>
         protected static T Result<T>(object result)
         {
-            if (result != null && !(result is string) && !result.GetType().IsPrimitive && !(result is AndroidJavaObject))
+            if (typeof(T) == typeof(AndroidJavaObject))
             {
-                result = new AndroidJavaObject(result.GetType(), result);
+                return (T)(object)(result == null || result is AndroidJavaObject ? result : new AndroidJavaObject(result.GetType(), result));
+            }
+            if (!typeof(T).IsPrimitive && typeof(T) != typeof(string))
+            {
+                throw new Exception("JNI: Unknown return type '" + typeof(T) + "'");
             }
             return (T)result;
         }

@@ -41,7 +41,7 @@ namespace GalvaNor.Android.Base
 
         public object opt(string name)
         {
-            return GetObject().Call<object>("opt", name);
+            return GetObject().Call<AndroidJavaObject>("opt", name);
         }
 
         public bool getBoolean(string name)
@@ -188,7 +188,7 @@ namespace GalvaNor.Android.Base
 
         public object remove(string name)
         {
-            return GetObject().Call<object>("remove", name);
+            return GetObject().Call<AndroidJavaObject>("remove", name);
         }
 
         public string toString()

@@ -54,17 +54,17 @@ namespace GalvaNor.Android.Base
 
         public object get(int index)
         {
-            return GetObject().Call<object>("get", index);
+            return GetObject().Call<AndroidJavaObject>("get", index);
         }
 
         public object opt(int index)
         {
-            return GetObject().Call<object>("opt", index);
+            return GetObject().Call<AndroidJavaObject>("opt", index);
         }
 
         public object remove(int index)
         {
-            return GetObject().Call<object>("remove", index);
+            return GetObject().Call<AndroidJavaObject>("remove", index);
         }
 
         public bool getBoolean(int index)
@@ -153,7 +153,7 @@ namespace GalvaNor.Android.Base
         /// </summary>
         public Json optJson(int index)
         {
-            object temp = GetObject().Call<object>("optJSONObject", index);
+            object temp = GetObject().Call<AndroidJavaObject>("optJSONObject", index);
 
             if (temp != null && temp is AndroidJavaObject)
             {
@@ -170,7 +170,7 @@ namespace GalvaNor.Android.Base
 
         public JsonArray optJsonArray(int index)
         {
-            object temp = GetObject().Call<object>("optJSONArray", index);
+            object temp = GetObject().Call<AndroidJavaObject>("optJSONArray", index);
 
             if (temp != null && temp is AndroidJavaObject)
             {
