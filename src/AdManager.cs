@@ -244,7 +244,7 @@ namespace GalvaNor
         /// </summary>
         public void showRewardVideoAd(Action<bool> onResult)
         {
-            DialogCallbackDelegate onAlertOkak = (bool result) =>
+            DialogCallbackDelegate onAlertOk = (bool result) =>
             {
                 if (onResult != null)
                 {
@@ -265,19 +265,19 @@ namespace GalvaNor
 
             if (!PlatformManager.Instance.isNetworkConnected())
             {
-                PlatformManager.Instance.showMessageDialog(SdkService.translateText("提示"), SdkService.translateText("没有网络链接，请检查当前网络连接!"), SdkService.translateText("确定"), onAlertOkak);
+                PlatformManager.Instance.showMessageDialog(SdkService.translateText("提示"), SdkService.translateText("没有网络链接，请检查当前网络连接!"), SdkService.translateText("确定"), onAlertOk);
                 return;
             }
             // The configured-point check only applies while SdkService is enabled; otherwise the
             // platform readiness alone decides.
             if (SdkService.Instance.isServiceEnabled() && string.IsNullOrEmpty(getAdType(AdType.RewardVideo)))
             {
-                PlatformManager.Instance.showMessageDialog(SdkService.translateText("提示"), SdkService.translateText("没有激励视频广告!"), SdkService.translateText("确定"), onAlertOkak);
+                PlatformManager.Instance.showMessageDialog(SdkService.translateText("提示"), SdkService.translateText("没有激励视频广告!"), SdkService.translateText("确定"), onAlertOk);
                 return;
             }
             if (!PlatformManager.Instance.isRewardVideoAdReady())
             {
-                PlatformManager.Instance.showMessageDialog(SdkService.translateText("提示"), SdkService.translateText("暂时没有可播放的广告，请稍后重试!"), SdkService.translateText("确定"), onAlertOkak);
+                PlatformManager.Instance.showMessageDialog(SdkService.translateText("提示"), SdkService.translateText("暂时没有可播放的广告，请稍后重试!"), SdkService.translateText("确定"), onAlertOk);
                 return;
             }
             PlatformManager.Instance.showRewardVideoAd(call);

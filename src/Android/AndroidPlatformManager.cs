@@ -532,7 +532,7 @@ namespace GalvaNor.Android
             try
             {
                 this._sdk.Call("requestPermission", Context.getCurrentContext().GetObject(), permission,
-                    new PermissioHandler(callback));
+                    new PermissionHandler(callback));
             }
             catch (Exception exception)
             {
@@ -615,14 +615,14 @@ namespace GalvaNor.Android
             }
         }
 
-        public class PermissioHandler : AndroidJavaProxy, ICallbackHandler
+        public class PermissionHandler : AndroidJavaProxy, ICallbackHandler
         {
             private PermissionCallbackDelegate _callback;
 
             private bool _granted;
             private bool _shouldShow;
 
-            public PermissioHandler(PermissionCallbackDelegate callback) : base(
+            public PermissionHandler(PermissionCallbackDelegate callback) : base(
                 "com.syvolor.valletor.unity.PermissionResult")
             {
                 this._callback = callback;
@@ -637,7 +637,7 @@ namespace GalvaNor.Android
                 this._granted = granted;
                 this._shouldShow = shouldShow;
 
-                MyDebug.Log("PermissioHandler::onResult granted: " + granted.ToString() + " shouldShow: " +
+                MyDebug.Log("PermissionHandler::onResult granted: " + granted.ToString() + " shouldShow: " +
                             shouldShow.ToString());
 
                 SdkService.Instance.PushCallback(this);

@@ -7,21 +7,21 @@ namespace GalvaNor.Android.Base
     /// </summary>
     public class ObjectBase
     {
-        private AndroidJavaObject _Object;
+        private AndroidJavaObject _object;
 
         public ObjectBase(string classPath, params object[] paramList)
         {
-            this._Object = new AndroidJavaObject(classPath, paramList);
+            this._object = new AndroidJavaObject(classPath, paramList);
         }
 
         public ObjectBase(AndroidJavaObject obj)
         {
-            this._Object = obj;
+            this._object = obj;
         }
 
         public AndroidJavaObject GetObject()
         {
-            return this._Object;
+            return this._object;
         }
     }
 }
