@@ -50,13 +50,13 @@ namespace GalvaNor
         /// Linear search by exact, case-sensitive name; with duplicate names the first added point
         /// wins, and null is returned when nothing matches.
         /// </summary>
-        private AdPoint getAdPoint(string i)
+        private AdPoint getAdPoint(string name)
         {
-            foreach (AdPoint d in m_adPoints)
+            foreach (AdPoint point in m_adPoints)
             {
-                if (d.name == i)
+                if (point.name == name)
                 {
-                    return d;
+                    return point;
                 }
             }
             return null;
@@ -72,28 +72,28 @@ namespace GalvaNor
             {
                 // Numbers arrive boxed as long, so the cast goes long then int; a boxed int or
                 // double makes that entry throw and be skipped.
-                List<object> o = adData["spaceids"] as List<object>;
-                if (o != null)
+                List<object> spaceIds = adData["spaceids"] as List<object>;
+                if (spaceIds != null)
                 {
-                    foreach (object t in o)
+                    foreach (object item in spaceIds)
                     {
-                        Dictionary<string, object> s = t as Dictionary<string, object>;
-                        if (s != null)
+                        Dictionary<string, object> entry = item as Dictionary<string, object>;
+                        if (entry != null)
                         {
                             try
                             {
-                                AdPoint n = new AdPoint();
-                                n.name = (string)s["name"];
-                                n.type = AdUtils.AdTypeFromInt((int)((long)s["type"]));
-                                n.code = (string)s["spaceID"];
+                                AdPoint point = new AdPoint();
+                                point.name = (string)entry["name"];
+                                point.type = AdUtils.AdTypeFromInt((int)((long)entry["type"]));
+                                point.code = (string)entry["spaceID"];
                                 // Default of 100 means always shown until the policy's "ratio"
                                 // overrides it below.
-                                n.showRatio = 100;
-                                m_adPoints.Add(n);
+                                point.showRatio = 100;
+                                m_adPoints.Add(point);
                                 // Tracking starts when a point is parsed, even if the policy later
                                 // sets its ratio to 0.
-                                AdTracker.Instance.recordEvent(n.type, n.code);
-                                MyDebug.Log("广告: " + n.name + " 类型: " + n.type + " 广告ID: " + n.code + " 初始化OK");
+                                AdTracker.Instance.recordEvent(point.type, point.code);
+                                MyDebug.Log("广告: " + point.name + " 类型: " + point.type + " 广告ID: " + point.code + " 初始化OK");
                             }
                             catch (Exception e)
                             {
@@ -114,28 +114,27 @@ namespace GalvaNor
                     // The global ratio goes to every point first, so a per-type strategy entry
                     // below overrides it, e.g. ratio 50 with a Banner strategy of 80 leaves
                     // banners at 80 and all others at 50.
-                    foreach (AdPoint i_ in m_adPoints)
+                    foreach (AdPoint point in m_adPoints)
                     {
-                        i_.showRatio = rate;
+                        point.showRatio = rate;
                     }
-                    List<object> strategy;
-                    strategy = policyData["strategy"] as List<object>;
+                    List<object> strategy = policyData["strategy"] as List<object>;
                     if (strategy != null)
                     {
-                        foreach (object i in strategy)
+                        foreach (object item in strategy)
                         {
-                            Dictionary<string, object> o = i as Dictionary<string, object>;
-                            if (o != null)
+                            Dictionary<string, object> entry = item as Dictionary<string, object>;
+                            if (entry != null)
                             {
-                                AdType adType = AdUtils.AdTypeFromInt((int)((long)o["type"]));
-                                int j = (int)((long)o["ratio"]);
+                                AdType adType = AdUtils.AdTypeFromInt((int)((long)entry["type"]));
+                                int ratio = (int)((long)entry["ratio"]);
                                 for (int k = 0; k < m_adPoints.Count; k++)
                                 {
                                     AdPoint p = m_adPoints[k];
                                     if (p.type == adType)
                                     {
-                                        p.showRatio = j;
-                                        MyDebug.Log("广告: " + p.name + " 的展示比例为: " + j);
+                                        p.showRatio = ratio;
+                                        MyDebug.Log("广告: " + p.name + " 的展示比例为: " + ratio);
                                     }
                                 }
                             }
@@ -155,11 +154,11 @@ namespace GalvaNor
         /// </summary>
         public void registerBannerAd(string sceneName, AdPosition position)
         {
-            foreach (BannerAd t in m_banners)
+            foreach (BannerAd banner in m_banners)
             {
-                if (t.sceneName == sceneName)
+                if (banner.sceneName == sceneName)
                 {
-                    t.pos = position;
+                    banner.pos = position;
                     return;
                 }
             }
@@ -194,17 +193,16 @@ namespace GalvaNor
             if (!string.IsNullOrEmpty(sceneName))
             {
                 MyDebug.Log("当前场景为: " + sceneName);
-                foreach (BannerAd i in m_banners)
+                foreach (BannerAd banner in m_banners)
                 {
-                    if (i.sceneName == sceneName)
+                    if (banner.sceneName == sceneName)
                     {
-                        AdPosition t = i.pos;
-                        if (t == AdPosition.None)
+                        if (banner.pos == AdPosition.None)
                         {
                             hideBanner();
                             return;
                         }
-                        showBanner(i.pos, null);
+                        showBanner(banner.pos, null);
                         return;
                     }
                 }
@@ -433,11 +431,11 @@ namespace GalvaNor
 
         public AdProduct getProduct(string product_id)
         {
-            foreach (AdProduct i in m_products)
+            foreach (AdProduct product in m_products)
             {
-                if (i.id == product_id)
+                if (product.id == product_id)
                 {
-                    return i;
+                    return product;
                 }
             }
             return null;
