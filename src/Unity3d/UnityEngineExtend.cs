@@ -23,12 +23,12 @@ namespace GalvaNor.Unity3d
                 var newPos = camera.WorldToScreenPoint(new Vector3(t.localPosition.x + 1, t.localPosition.y, t.localPosition.z));
                 // Pixels divided by the screen span of one unit; if one unit spans 50 pixels, 100
                 // pixels gives 2.
-                unit.x = pixelUnit.x * 1 / (newPos.x - oldPos.x);
+                unit.x = pixelUnit.x / (newPos.x - oldPos.x);
             }
             if (pixelUnit.y != 0)
             {
                 var newPos = camera.WorldToScreenPoint(new Vector3(t.localPosition.x, t.localPosition.y + 1, t.localPosition.z));
-                unit.y = pixelUnit.y * 1 / (newPos.y - oldPos.y);
+                unit.y = pixelUnit.y / (newPos.y - oldPos.y);
             }
             return unit;
         }
@@ -44,7 +44,7 @@ namespace GalvaNor.Unity3d
             // a null transform yields an empty string.
             while (t != null)
             {
-                path = t != null ? "/" + t.gameObject.name + path : path;
+                path = "/" + t.gameObject.name + path;
                 t = t.parent;
             }
             return path;

@@ -153,11 +153,11 @@ namespace GalvaNor.Android.Base
         /// </summary>
         public Json optJson(int index)
         {
-            object temp = GetObject().Call<AndroidJavaObject>("optJSONObject", index);
+            AndroidJavaObject json = GetObject().Call<AndroidJavaObject>("optJSONObject", index);
 
-            if (temp != null && temp is AndroidJavaObject)
+            if (json != null)
             {
-                return new Json((AndroidJavaObject) temp);
+                return new Json(json);
             }
 
             return null;
@@ -170,11 +170,11 @@ namespace GalvaNor.Android.Base
 
         public JsonArray optJsonArray(int index)
         {
-            object temp = GetObject().Call<AndroidJavaObject>("optJSONArray", index);
+            AndroidJavaObject array = GetObject().Call<AndroidJavaObject>("optJSONArray", index);
 
-            if (temp != null && temp is AndroidJavaObject)
+            if (array != null)
             {
-                return new JsonArray((AndroidJavaObject) temp);
+                return new JsonArray(array);
             }
 
             return null;
